@@ -23,7 +23,7 @@ public static class Scenes
 	};
 
 	/// <summary>Placeholder objects that the scripts expect shown from the start.</summary>
-	static readonly HashSet<string> shown = new HashSet<string> { "removeAdsBtn", "unlockLevelBtn", "headLightOnBtn", "unlockCarByWatchVideo" };
+	static readonly HashSet<string> shown = new HashSet<string> { "removeAdsBtn", "unlockLevelBtn", "headLightOnBtn" };
 
 	public static void Register ()
 	{
@@ -33,7 +33,10 @@ public static class Scenes
 
 	static void MainMenuScene ()
 	{
-		Fill (Obj ("MainMenu").AddComponent<MainMenu> ());
+		var menu = Obj ("MainMenu").AddComponent<MainMenu> ();
+		menu.unlockCarByWatchVideo = Obj ("unlockCarByWatchVideo", menu.transform);
+		menu.unlockCarByWatchVideo.AddComponent<Image> ();
+		Fill (menu);
 		Obj ("MyGameInApp").AddComponent<MyGameInApp> ();
 		Store ();
 		Fill (Obj ("adInitialize").AddComponent<adInitialize> ());
