@@ -56,7 +56,7 @@ public class SpinGift : MonoBehaviour {
 		SetPrefferences ();
 		isGetWheelReward = true;
 		// Spin counters start at zero so that each new spin begins its redraw chain from zero.
-		thirdCounter = forthCounter = sixthCounter = sevenCounter = eightCounter = tenthCounter = 0;
+		secondCounter = thirdCounter = forthCounter = sixthCounter = sevenCounter = eightCounter = tenthCounter = 0;
 		GiftNumber = 0;
 
             // On first launch the next free-ticket time is put one second in the past, so the wait
@@ -413,7 +413,7 @@ public class SpinGift : MonoBehaviour {
 	/// </summary>
 	public void GetYourReward() {
 		RewardBtnPanel.SetActive (false);
-		thirdCounter = forthCounter = sixthCounter = sevenCounter = eightCounter = tenthCounter = 0;
+		secondCounter = thirdCounter = forthCounter = sixthCounter = sevenCounter = eightCounter = tenthCounter = 0;
 		isGetWheelReward = true;
 		wheelBtn.interactable = true;
     }
