@@ -10,6 +10,10 @@ using Xunit;
 static class Game
 {
 	static bool registered;
+	static StringWriter printed;
+
+	/// <summary>What the stand-ins printed since the test started.</summary>
+	public static string Printed => printed.ToString ();
 
 	/// <summary>Loads MainMenu as on a first run, with the script statics at their start values.</summary>
 	public static void Start (int seed = 1)
@@ -19,6 +23,8 @@ static class Game
 			Scenes.Register ();
 			registered = true;
 		}
+		printed = new StringWriter ();
+		Console.SetOut (printed);
 		PlayerPrefs.DeleteAll ();
 		foreach (KeyCode key in Enum.GetValues<KeyCode> ()) {
 			Engine.KeyUp (key);
@@ -48,4 +54,60 @@ static class Game
 	public static GameObject Find (string name) => Engine.Objects.First (o => o.name == name);
 	public static bool Shown (string name) => Engine.Objects.Any (o => o.name == name && o.activeInHierarchy);
 	public static int Pref (string key) => PlayerPrefs.GetInt (key);
+	public static string Text (string name) => Find (name).GetComponent<UnityEngine.UI.Text> ().text;
+	public static T Field<T> (object owner, string name) => (T)owner.GetType ().GetField (name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (owner);
+}
+
+static class Round
+{
+	/// <summary>Career level n from the menu's buttons, through the loading panel to the info panel.</summary>
+	public static void Career (int level)
+	{
+		Game.Start ();
+		PlayerPrefs.SetInt ("level", 15);
+		Game.Do ("click MainMenu.UiButtions mode_panel", "click MainMenu.UiButtions career", "click MainMenu.SelectLevels " + level, "click MainMenu.UiButtions play", "wait 8.1");
+	}
+
+	/// <summary>Endless, time trial or free ride on the green highway, one-way.</summary>
+	public static void Mode (string mode)
+	{
+		Game.Start ();
+		Game.Do ("click MainMenu.UiButtions mode_panel", "click MainMenu.UiButtions " + mode, "click MainMenu.UiButtions green_highway_track",
+			"click MainMenu.UiButtions one_way_traffic", "click MainMenu.UiButtions play", "wait 8.1");
+	}
+
+	public static Transform Car => GameObject.FindGameObjectWithTag ("Player").transform;
+
+	/// <summary>
+	/// Drives as a player weaves: tilts into the next lane when it is clear and has more room ahead,
+	/// and brakes behind traffic when no lane is open.
+	/// </summary>
+	public static void Weave (float seconds, Func<bool> until = null)
+	{
+		float[] lanes = { -3.46f, -2.59f, -1.7f, -0.84f };
+		bool braking = false;
+		for (int i = 0; i < seconds * 60 && !(until?.Invoke () ?? false); i++) {
+			Vector3 p = Car.position;
+			float Gap (int lane, float behind) => Engine.Objects.Where (o => o.activeInHierarchy && o.tag == "trafficCar"
+				&& Math.Abs (o.transform.position.x - lanes [lane]) < 0.65f && o.transform.position.z > p.z - behind)
+				.Select (o => o.transform.position.z - p.z).DefaultIfEmpty (1000f).Min ();
+			int current = Enumerable.Range (0, 4).OrderBy (l => Math.Abs (lanes [l] - p.x)).First ();
+			int target = current;
+			foreach (int next in new[] { current - 1, current + 1 }) {
+				if (next >= 0 && next < 4 && Gap (next, 6f) > 8f && Gap (next, 6f) > Gap (target, 4.5f) + 5f) {
+					target = next;
+				}
+			}
+			Engine.Tilt (lanes [target] > p.x + 0.05f ? 1f : lanes [target] < p.x - 0.05f ? -1f : 0f);
+			bool brake = Gap (current, 4.5f) < 12f && target == current;
+			if (brake != braking) {
+				if (brake) Engine.KeyDown (KeyCode.Space); else Engine.KeyUp (KeyCode.Space);
+				braking = brake;
+			}
+			Engine.Frame ();
+		}
+		Engine.KeyUp (KeyCode.Space);
+		Engine.Tilt (0);
+		Assert.Equal (0, Engine.errors);
+	}
 }
