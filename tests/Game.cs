@@ -64,7 +64,7 @@ static class Round
 	public static void Career (int level)
 	{
 		Game.Start ();
-		PlayerPrefs.SetInt ("level", 15);
+		PlayerPrefs.SetInt ("level", level);
 		Game.Do ("click MainMenu.UiButtions mode_panel", "click MainMenu.UiButtions career", "click MainMenu.SelectLevels " + level, "click MainMenu.UiButtions play", "wait 8.1");
 	}
 
@@ -88,18 +88,25 @@ static class Round
 		bool braking = false;
 		for (int i = 0; i < seconds * 60 && !(until?.Invoke () ?? false); i++) {
 			Vector3 p = Car.position;
-			float Gap (int lane, float behind) => Engine.Objects.Where (o => o.activeInHierarchy && o.tag == "trafficCar"
-				&& Math.Abs (o.transform.position.x - lanes [lane]) < 0.65f && o.transform.position.z > p.z - behind)
-				.Select (o => o.transform.position.z - p.z).DefaultIfEmpty (1000f).Min ();
+			// A car takes its lane and, while it indicates, the lane it turns to.
+			bool Takes (Car_Traffic_Script car, float lane) => Math.Abs (car.transform.position.x - lane) < 0.65f
+				|| car.rightIndicator.activeSelf && Math.Abs (car.transform.position.x + 0.87f - lane) < 0.65f
+				|| car.leftIndicator.activeSelf && Math.Abs (car.transform.position.x - 0.87f - lane) < 0.65f;
+			float Gap (int lane, float behind) => Engine.Objects.Where (o => o.activeInHierarchy && o.tag == "trafficCar")
+				.Select (o => o.GetComponent<Car_Traffic_Script> ()).Where (c => Takes (c, lanes [lane]) && c.transform.position.z > p.z - behind)
+				.Select (c => c.transform.position.z - p.z).DefaultIfEmpty (1000f).Min ();
 			int current = Enumerable.Range (0, 4).OrderBy (l => Math.Abs (lanes [l] - p.x)).First ();
+			// A clock pickup ahead draws the car toward its lane.
+			GameObject clock = Engine.Objects.FirstOrDefault (o => o.name.StartsWith ("Clock") && o.transform.position.z > p.z);
+			int wanted = clock is null ? current : Enumerable.Range (0, 4).OrderBy (l => Math.Abs (lanes [l] - clock.transform.position.x)).First ();
 			int target = current;
 			foreach (int next in new[] { current - 1, current + 1 }) {
-				if (next >= 0 && next < 4 && Gap (next, 6f) > 8f && Gap (next, 6f) > Gap (target, 4.5f) + 5f) {
+				if (next >= 0 && next < 4 && Gap (next, 6f) > 8f && (Gap (next, 6f) > Gap (target, 4.5f) + 5f || Math.Abs (next - wanted) < Math.Abs (current - wanted) && Gap (next, 6f) > 20f)) {
 					target = next;
 				}
 			}
 			Engine.Tilt (lanes [target] > p.x + 0.05f ? 1f : lanes [target] < p.x - 0.05f ? -1f : 0f);
-			bool brake = Gap (current, 4.5f) < 12f && target == current;
+			bool brake = Gap (current, 4.5f) < 15f && target == current;
 			if (brake != braking) {
 				if (brake) Engine.KeyDown (KeyCode.Space); else Engine.KeyUp (KeyCode.Space);
 				braking = brake;

@@ -286,7 +286,7 @@ public class MenuTests
 		Game.Do ("click SpinGift.PlayWheel", "wait 9.1", "click SpinGift.GetYourReward");
 		PlayerPrefs.SetInt ("ticket", 0);
 		SpinGift._instance.ticketNumber = 0;
-		Game.Do ("click SpinGift.PlayWheel");
+		Game.Do ("click SpinGift.PlayWheel", "wait 0.1");
 		Assert.True (Game.Shown ("ticketBundlePanel") && !Game.Shown ("wheelGiftPanel"));
 		Assert.True (Game.Shown ("timerIntervalText"));
 		Assert.StartsWith ("23:59:", Game.Text ("timerIntervalText"));
