@@ -24,12 +24,7 @@ namespace UnityEngine
 
         internal Object ShallowCopy() => (Object)MemberwiseClone();
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
-            GameObject copy = Engine.Copy(source, position, rotation);
-            return original is GameObject ? copy as T : copy.GetComponent(original.GetType()) as T;
-        }
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) => Engine.Copy(original, position, rotation);
 
         public static void Destroy(Object obj) => Engine.Destroy(obj);
     }
