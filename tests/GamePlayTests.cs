@@ -305,7 +305,7 @@ public class GamePlayTests
 	{
 		Start (1);
 		Round.Weave (120, () => Manager.isGameComplete || Manager.isRevivalTime);
-		Assert.True (Manager.isGameComplete, $"z {Round.Car.position.z} x {Round.Car.position.x} t {Manager.levelTime} speed {Move.currentSpeed} " + string.Join (";", Traffic.Select (c => c.transform.position + " " + c.GetComponent<Car_Traffic_Script> ().speed)));
+		Assert.True (Manager.isGameComplete, $"z {Round.Car.position.z} x {Round.Car.position.x} t {Manager.levelTime} speed {Move.currentSpeed} " + string.Join (";", Traffic.Select (c => c.transform.position.x + "," + c.transform.position.z)));
 		Assert.InRange (Round.Car.position.z, 900f, 905f);
 		Game.Do ("wait 3.1");
 		Assert.True (Game.Shown ("completePanel") && Game.Shown ("scorePanel"));

@@ -38,8 +38,6 @@ namespace UnityEngine
             float distance = d.magnitude;
             return distance <= maxDistanceDelta || distance == 0f ? target : current + d / distance * maxDistanceDelta;
         }
-
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     public struct Vector2
