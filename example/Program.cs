@@ -1,6 +1,7 @@
 // The example host: the program's start. It plays the engine's part: loads MainMenu, runs frames
 // and reads one command a line from standard input until `quit` or the end of input.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -16,7 +17,11 @@ public static class Host
 		Engine.Frame ();
 		string line;
 		while (!Engine.quitRequested && (line = Console.ReadLine ()) != null && line.Trim () != "quit") {
-			Command (line);
+			try {
+				Command (line);
+			} catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) {
+				Console.WriteLine ("Bad command: " + line);
+			}
 		}
 		if (!Engine.quitRequested) {
 			Application.Quit ();
@@ -50,11 +55,11 @@ public static class Host
 			Engine.Frame ();
 			break;
 		case "tilt":
-			Engine.Tilt (float.Parse (words [1]));
+			Engine.Tilt (float.Parse (words [1], CultureInfo.InvariantCulture));
 			Engine.Frame ();
 			break;
 		case "wait":
-			Engine.Run (float.Parse (words [1]));
+			Engine.Run (float.Parse (words [1], CultureInfo.InvariantCulture));
 			break;
 		case "show":
 			Show ();
