@@ -247,7 +247,7 @@ namespace UnityEngine
                 {
                     var (a, amin, amax) = live[i];
                     var (b, bmin, bmax) = live[j];
-                    if (a.transform.root == b.transform.root || !a || !b) continue;
+                    if (a.transform.root == b.transform.root) continue;
                     if (amin.x >= bmax.x || bmin.x >= amax.x || amin.y >= bmax.y || bmin.y >= amax.y || amin.z >= bmax.z || bmin.z >= amax.z) continue;
                     now.Add((a, b));
                     bool trigger = a.isTrigger || b.isTrigger;
@@ -264,7 +264,7 @@ namespace UnityEngine
                 }
             var alive = new HashSet<Collider>(live.Select(l => l.c), ReferenceEqualityComparer.Instance);
             foreach (var (a, b) in contacts)
-                if (!now.Contains((a, b)) && alive.Contains(a) && alive.Contains(b) && a && b && (a.isTrigger || b.isTrigger))
+                if (!now.Contains((a, b)) && alive.Contains(a) && alive.Contains(b) && (a.isTrigger || b.isTrigger))
                     Touch(a, b, "OnTriggerExit");
             contacts = now;
         }
