@@ -49,9 +49,10 @@ public static class Host
 			Engine.Frame ();
 			break;
 		case "key":
-			Engine.KeyDown (Enum.Parse<KeyCode> (words [1]));
+			KeyCode key = Enum.Parse<KeyCode> (words [1]);
+			Engine.KeyDown (key);
 			Engine.Frame ();
-			Engine.KeyUp (Enum.Parse<KeyCode> (words [1]));
+			Engine.KeyUp (key);
 			Engine.Frame ();
 			break;
 		case "tilt":
