@@ -772,6 +772,7 @@ public class MainMenu : MonoBehaviour {
                 levelsPanel.SetActive(true);
                 DeactiveCars();
                 HideUpgradeSpecsBars();
+                isUpgradeCarCheck = true;
                 storeFromLevels = false;
 
                 ShowNativeAd();
@@ -786,6 +787,7 @@ public class MainMenu : MonoBehaviour {
                 environmentPanel.SetActive(true);
                 DeactiveCars();
                 HideUpgradeSpecsBars();
+                isUpgradeCarCheck = true;
             }
 
         }
@@ -960,6 +962,9 @@ public class MainMenu : MonoBehaviour {
 
 	void CheckVehiclesUnlocking()
 	{
+		// The video button belongs to a locked car only; the locked branches below show it again.
+		unlockCarByWatchVideo.SetActive (false);
+
 		//========car 1 =========\\
 
 		if (carSelected == 0)
@@ -1045,6 +1050,7 @@ public class MainMenu : MonoBehaviour {
 				buyButton.SetActive (true);
 				playBtn.SetActive (false);
 				UpgradeCheckBtn.SetActive (false);
+				unlockCarByWatchVideo.SetActive (true);
 				// The required video count is written on first view and then only counted down.
 				// Changing the starting number here does not affect players who already have the
 				// key.
@@ -1079,6 +1085,7 @@ public class MainMenu : MonoBehaviour {
 				buyButton.SetActive (true);
 				playBtn.SetActive (false);
 				UpgradeCheckBtn.SetActive (false);
+				unlockCarByWatchVideo.SetActive (true);
 				if (!PlayerPrefs.HasKey("car4videoCount"))
 				{
 					PlayerPrefs.SetInt ("car4videoCount", 6);
@@ -1107,6 +1114,7 @@ public class MainMenu : MonoBehaviour {
 				buyButton.SetActive (true);
 				playBtn.SetActive (false);
 				UpgradeCheckBtn.SetActive (false);
+				unlockCarByWatchVideo.SetActive (true);
 				if (!PlayerPrefs.HasKey("car5videoCount"))
 				{
 					PlayerPrefs.SetInt ("car5videoCount", 7);
@@ -1135,6 +1143,7 @@ public class MainMenu : MonoBehaviour {
 				buyButton.SetActive (true);
 				playBtn.SetActive (false);
 				UpgradeCheckBtn.SetActive (false);
+				unlockCarByWatchVideo.SetActive (true);
 				if (!PlayerPrefs.HasKey("car6videoCount"))
 				{
 					PlayerPrefs.SetInt ("car6videoCount", 8);
@@ -1163,6 +1172,7 @@ public class MainMenu : MonoBehaviour {
 				buyButton.SetActive (true);
 				playBtn.SetActive (false);
 				UpgradeCheckBtn.SetActive (false);
+				unlockCarByWatchVideo.SetActive (true);
 				if (!PlayerPrefs.HasKey("car7videoCount"))
 				{
 					PlayerPrefs.SetInt ("car7videoCount", 9);
@@ -1191,6 +1201,7 @@ public class MainMenu : MonoBehaviour {
 				buyButton.SetActive (true);
 				playBtn.SetActive (false);
 				UpgradeCheckBtn.SetActive (false);
+				unlockCarByWatchVideo.SetActive (true);
 				if (!PlayerPrefs.HasKey("car8videoCount"))
 				{
 					PlayerPrefs.SetInt ("car8videoCount", 10);
@@ -1219,6 +1230,7 @@ public class MainMenu : MonoBehaviour {
 				buyButton.SetActive (true);
 				playBtn.SetActive (false);
 				UpgradeCheckBtn.SetActive (false);
+				unlockCarByWatchVideo.SetActive (true);
 				if (!PlayerPrefs.HasKey("car9videoCount"))
 				{
 					PlayerPrefs.SetInt ("car9videoCount", 11);
@@ -1247,6 +1259,7 @@ public class MainMenu : MonoBehaviour {
 				buyButton.SetActive (true);
 				playBtn.SetActive (false);
 				UpgradeCheckBtn.SetActive (false);
+				unlockCarByWatchVideo.SetActive (true);
 				if (!PlayerPrefs.HasKey("car10videoCount"))
 				{
 					PlayerPrefs.SetInt ("car10videoCount", 6);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -65,10 +66,11 @@ public class SpinGift : MonoBehaviour {
                 current_date = DateTime.Now;
                 target_date = current_date.AddSeconds(-1);
                 // The time is stored as text with Convert.ToString and read back with
-                // Convert.ToDateTime, so both sides must use the same conversion.
-                PlayerPrefs.SetString("spintime", Convert.ToString(target_date));
+                // Convert.ToDateTime, both in the invariant culture, so a change of the phone's
+                // language or date format between sessions still reads it back.
+                PlayerPrefs.SetString("spintime", Convert.ToString(target_date, CultureInfo.InvariantCulture));
             } else {
-                target_date = Convert.ToDateTime(PlayerPrefs.GetString("spintime"));
+                target_date = Convert.ToDateTime(PlayerPrefs.GetString("spintime"), CultureInfo.InvariantCulture);
             }
 
             current_date = DateTime.Now;
@@ -135,7 +137,7 @@ public class SpinGift : MonoBehaviour {
 	void AddOneDay() {
 		target_date = current_date.AddMinutes (1);
 		previousDateStr = Convert.ToString (target_date);
-        PlayerPrefs.SetString("spintime", Convert.ToString(target_date));
+        PlayerPrefs.SetString("spintime", Convert.ToString(target_date, CultureInfo.InvariantCulture));
 	}
 
 	void CheckSpinTime() {
@@ -260,7 +262,7 @@ public class SpinGift : MonoBehaviour {
 			if (ticketNumber == 0) {
                 target_date = DateTime.Now;
                 target_date = target_date.AddDays(1);
-                PlayerPrefs.SetString("spintime", Convert.ToString(target_date));
+                PlayerPrefs.SetString("spintime", Convert.ToString(target_date, CultureInfo.InvariantCulture));
             }
 			PlayerPrefs.SetInt ("ticket", ticketNumber);
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Sdkbox;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -160,6 +161,9 @@ public class MenuTests
 		Click ("career");
 		Click ("next");
 		Game.Do ("click MainMenu.CheckUpgradedCar");
+		Click ("back");
+		Click ("next");
+		Game.Do ("click MainMenu.CheckUpgradedCar");
 		Assert.True (Game.Shown ("update1PlayerCars[0]") && Game.Shown ("UpgradeDoneBtn"));
 		Assert.Equal ("1000", Game.Text ("showUpgradePirceText"));
 		Game.Do ("click MainMenu.UpgradeCars");
@@ -200,7 +204,9 @@ public class MenuTests
 		Game.Do ("click MainMenu.WatchVideo store");
 		Assert.Equal (1, Game.Pref ("car3"));
 		Assert.Equal (0, Game.Pref ("cash"));
-		Assert.True (Game.Shown ("playBtn"));
+		Assert.True (Game.Shown ("playBtn") && !Game.Shown ("unlockCarByWatchVideo"));
+		Game.Do ("click MainMenu.RightButton");
+		Assert.True (Game.Shown ("unlockCarByWatchVideo"));
 	}
 
 	[Fact]
@@ -290,11 +296,23 @@ public class MenuTests
 		Assert.True (Game.Shown ("ticketBundlePanel") && !Game.Shown ("wheelGiftPanel"));
 		Assert.True (Game.Shown ("timerIntervalText"));
 		Assert.StartsWith ("23:59:", Game.Text ("timerIntervalText"));
-		PlayerPrefs.SetString ("spintime", Convert.ToString (DateTime.Now.AddSeconds (-5)));
+		PlayerPrefs.SetString ("spintime", Convert.ToString (DateTime.Now.AddSeconds (-5), CultureInfo.InvariantCulture));
 		Engine.LoadScene ("MainMenu");
 		Game.Do ("wait 0.1");
 		Assert.Equal (1, Game.Pref ("ticket"));
 		Assert.False (Game.Shown ("timerIntervalText"));
+		// The time saved with the last ticket is read back after the phone's language changes.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try {
+			CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
+			Game.Do ("click SpinGift.PlayWheel", "wait 9.1", "click SpinGift.GetYourReward");
+			CultureInfo.CurrentCulture = new CultureInfo ("en-US");
+			Engine.LoadScene ("MainMenu");
+			Game.Do ("wait 0.1");
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
+		Assert.StartsWith ("23:59:", Game.Text ("timerIntervalText"));
 	}
 
 	[Fact]
