@@ -167,7 +167,8 @@ public class Car_Traffic_Script : MonoBehaviour {
 
 	/// <summary>
 	/// Called when another vehicle is ahead. The lane change starts after 2 s with the indicator
-	/// on, and a repeated call restarts the delay.
+	/// on, and a repeated call restarts the delay. Only a move that ChangeLane makes is started:
+	/// right from lanes 1 and 3, left from lanes 2 and 4.
 	/// </summary>
 	public void FrontGameObjectMethodForTraffic(){
 		if (SceneManager.GetActiveScene().name.Equals ("GamePlay")) {
@@ -177,11 +178,11 @@ public class Car_Traffic_Script : MonoBehaviour {
 		}
 		// Stops a pending speed restore so the car stays at its reduced speed while it waits.
 		CancelInvoke ("ResetSpeed");
-		if (isRight) {
+		if (isRight && (lane1 || lane3)) {
 			IndicatorOn ();
 			CancelInvoke ("IsChangeLaneTrue");
 			Invoke ("IsChangeLaneTrue", 2f);
-		} else if (isLeft) {
+		} else if (isLeft && (lane2 || lane4)) {
 			IndicatorOn ();
 			CancelInvoke ("IsChangeLaneTrue");
 			Invoke ("IsChangeLaneTrue", 2f);

@@ -125,6 +125,12 @@ public class PlayerWheelRotation : MonoBehaviour {
     }
     void OnCollisionEnter(Collision col) {
         if (col.gameObject.tag == "trafficCar") {
+            // tempTrafficCar holds one car, so a car still blinking from a bump is removed now,
+            // before the new hit takes the reference.
+            if (disableTrafficCarWhichHitPlayer) {
+                CancelInvoke("CarHitBoolFalse");
+                CarHitBoolFalse();
+            }
             // Above 9.9 the hit is a crash that stops the traffic car and opens the revive panel.
             // Slower hits only bump.
             if (PlayerMove._instance.currentSpeed > 9.9f) {

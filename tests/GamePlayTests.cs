@@ -212,6 +212,17 @@ public class GamePlayTests
 		Assert.True (behind.lane2 && !behind.lane1 && !behind.rightIndicator.activeSelf);
 		Game.Do ("wait 1.1");
 		Assert.Equal (9f, behind.speed);
+		// Blocked in lane 4 with lane 3 taken: a lane 4 car only turns left, so it waits without indicating.
+		var blocked = Spawn (prefabs [3], -0.84f, 30).GetComponent<Car_Traffic_Script> ();
+		GameObject right = new GameObject ("Right");
+		right.transform.SetParent (Spawn (prefabs [0], -1.7f, 30).transform, false);
+		right.transform.localPosition = new Vector3 (0.86f, 0.5f, 0);
+		right.AddComponent<BoxCollider> ().size = new Vector3 (0.5f, 1, 6);
+		right.GetComponent<BoxCollider> ().isTrigger = true;
+		Game.Do ("wait 0.1");
+		Spawn (prefabs [0], -0.84f, blocked.transform.position.z - Round.Car.position.z + 5);
+		Game.Do ("wait 3");
+		Assert.False (blocked.isChangeLane || blocked.leftIndicator.activeSelf || blocked.rightIndicator.activeSelf);
 	}
 
 	[Fact]
@@ -284,7 +295,19 @@ public class GamePlayTests
 		Game.Do ("click GameManager.watchVideoToContinue");
 		Assert.False (Manager.isRevivalTime || Manager.isGameOver);
 		Game.Do ("up UpArrow", "down UpArrow");
+		// A slow bump into an oncoming car, then a crash into another before the bumped one is gone.
+		GameObject[] prefabs = TrafficGenrator._instance.traffic_Vehicles;
+		GameObject bumped = UnityEngine.Object.Instantiate (prefabs [0], Round.Car.position, Quaternion.Euler (0, 180, 0));
+		Game.Do ("wait 0.1");
+		Assert.False (bumped.GetComponent<BoxCollider> ().enabled);
+		while (Move.currentSpeed <= 9.9f) {
+			Engine.Frame ();
+		}
+		GameObject hit = Spawn (prefabs [1], Round.Car.position.x, 0);
 		Crash ();
+		Game.Do ("wait 1");
+		Assert.False (bumped);
+		Assert.True (hit && hit.activeSelf);
 		Game.Do ("click GameManager.BackFromRevival");
 		Assert.True (Manager.isGameOver && Game.Shown ("failPanel") && !Game.Shown ("revivalPanel"));
 	}
