@@ -217,8 +217,9 @@ public class GamePlayTests
 		GameObject right = new GameObject ("Right");
 		right.transform.SetParent (Spawn (prefabs [0], -1.7f, 30).transform, false);
 		right.transform.localPosition = new Vector3 (0.86f, 0.5f, 0);
-		right.AddComponent<BoxCollider> ().size = new Vector3 (0.5f, 1, 6);
-		right.GetComponent<BoxCollider> ().isTrigger = true;
+		var side = right.AddComponent<BoxCollider> ();
+		side.size = new Vector3 (0.5f, 1, 6);
+		side.isTrigger = true;
 		Game.Do ("wait 0.1");
 		Spawn (prefabs [0], -0.84f, blocked.transform.position.z - Round.Car.position.z + 5);
 		Game.Do ("wait 3");
