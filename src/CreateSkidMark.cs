@@ -46,7 +46,7 @@ public class CreateSkidMark : MonoBehaviour {
 
 	void GenrateSkidMarks(){
 		// Rotated 90 degrees on x so the sprite lies flat on the road.
-		tempskid = Instantiate (skidMark, new Vector3 (itsPosition.position.x, itsPosition.position.y, itsPosition.position.z), Quaternion.Euler(new Vector3 (90f, 0f, 0f)));
+		tempskid = Instantiate (skidMark, itsPosition.position, Quaternion.Euler(new Vector3 (90f, 0f, 0f)));
 				tempskid.SetActive (true);
 		if (player.GetComponent<PlayerMove>().currentSpeed < 6f) {
 			// Below speed 6 the mark is almost transparent, at alpha 0.01.
