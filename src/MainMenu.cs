@@ -307,9 +307,9 @@ public class MainMenu : MonoBehaviour {
         if (str == "20%")
         {
             // Exactly one density glow is lit. Indices 0..3 map to 20, 30, 40 and 50 percent.
-            foreach (GameObject trafficdenistybtn in trafficDensityGlowImages)
+            foreach (GameObject trafficDensityGlowImage in trafficDensityGlowImages)
             {
-                trafficdenistybtn.SetActive(false);
+                trafficDensityGlowImage.SetActive(false);
             }
 
             trafficDensityGlowImages[0].SetActive(true);
@@ -319,9 +319,9 @@ public class MainMenu : MonoBehaviour {
         }
         else if (str == "30%")
         {
-            foreach (GameObject trafficdenistybtn in trafficDensityGlowImages)
+            foreach (GameObject trafficDensityGlowImage in trafficDensityGlowImages)
             {
-                trafficdenistybtn.SetActive(false);
+                trafficDensityGlowImage.SetActive(false);
             }
 
             trafficDensityGlowImages[1].SetActive(true);
@@ -329,9 +329,9 @@ public class MainMenu : MonoBehaviour {
         }
         else if (str == "40%")
         {
-            foreach (GameObject trafficdenistybtn in trafficDensityGlowImages)
+            foreach (GameObject trafficDensityGlowImage in trafficDensityGlowImages)
             {
-                trafficdenistybtn.SetActive(false);
+                trafficDensityGlowImage.SetActive(false);
             }
 
             trafficDensityGlowImages[2].SetActive(true);
@@ -339,9 +339,9 @@ public class MainMenu : MonoBehaviour {
         }
         else if (str == "50%")
         {
-            foreach (GameObject trafficdenistybtn in trafficDensityGlowImages)
+            foreach (GameObject trafficDensityGlowImage in trafficDensityGlowImages)
             {
-                trafficdenistybtn.SetActive(false);
+                trafficDensityGlowImage.SetActive(false);
             }
 
             trafficDensityGlowImages[3].SetActive(true);
@@ -444,9 +444,9 @@ public class MainMenu : MonoBehaviour {
             modePanel.SetActive(false);
             environmentPanel.SetActive(true);
 
-            foreach (GameObject trafficdenistybtn in trafficDensityGlowImages)
+            foreach (GameObject trafficDensityGlowImage in trafficDensityGlowImages)
             {
-                trafficdenistybtn.SetActive(false);
+                trafficDensityGlowImage.SetActive(false);
             }
             freeModeTrafficDensity = 20;
             trafficDensityGlowImages[0].SetActive(true);
