@@ -84,7 +84,7 @@ static class Round
 	/// </summary>
 	public static void Weave (float seconds, Func<bool> until = null)
 	{
-		float[] lanes = { -3.46f, -2.59f, -1.7f, -0.84f };
+		float[] lanes = TrafficGenrator._instance.traffic_Lane;
 		bool braking = false;
 		for (int i = 0; i < seconds * 60 && !(until?.Invoke () ?? false); i++) {
 			Vector3 p = Car.position;
